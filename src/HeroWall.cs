@@ -22,7 +22,7 @@ public class HeroWall : MonoBehaviour
         vel.x = 0;
         MyParentHero.MyBody.MyRigidbody.velocity = vel;
         MyParentHero.MyBody.MyRigidbody.AddForce(
-            MyParentHero.gameObject.transform.right * -1000, 
+            MyParentHero.gameObject.transform.right * 1000, 
             ForceMode.Force);
     }
 }
