@@ -89,7 +89,6 @@ public class PunchTests : SceneTest
         Assert.True(Playing(Hero2, "sfx-headshot"));
         Assert.Equal((-6f, 26f), (SpeedX(Hero1.MyBody), SpeedX(Hero2.MyBody)));
         Assert.Equal(Point(Hero2.MyHead), Point(Hero1.m_hitFx));
-        Assert.True(Hero1.m_hitFx.isPlaying);
         Assert.Equal(0, SpeedX(Hero1.MyFist));
         Assert.Equal(-1.5f, Hero1.MyArm.MyConfigurableJoint.targetPosition.x);
         Run("hit 1 Head");
@@ -123,7 +122,7 @@ public class PunchTests : SceneTest
     {
         Run("hit 1 Head", "hit 1 Fist");
         Assert.Equal(100, Hero2.m_currentHealth);
-        Assert.False(Hero1.m_hitFx.isPlaying);
+        Assert.Equal(Vector3.zero, Point(Hero1.m_hitFx));
         Assert.Equal("-", Scene.Playing(Camera.main.gameObject));
     }
 

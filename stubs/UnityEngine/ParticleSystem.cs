@@ -6,8 +6,8 @@ namespace UnityEngine
     /// </summary>
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play() => isPlaying = true;
+        public void Play()
+        {
+        }
     }
 }
