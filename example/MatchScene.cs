@@ -204,13 +204,11 @@ public class MatchScene
     {
         GameObject body = hero.MyBody.gameObject;
         GameObject fist = hero.MyFist.gameObject;
-        GameObject touched = part == "Head" ? enemy.MyHead.gameObject : part == "Body" ? enemy.MyBody.gameObject
-            : part == "Fist" ? enemy.MyFist.gameObject : part == "Ground" ? MyGround : null;
         if (verb == "press")
             hero.Jump();
         else if (verb == "release")
             hero.Punch();
-        else if (verb == "hit" && touched != null)
+        else if (verb == "hit" && Touched(enemy, part) is GameObject touched)
         {
             // The contact reaches both objects, as the physics engine reports it.
             fist.SendMessage("OnCollisionEnter", Touch(touched));
@@ -259,6 +257,15 @@ public class MatchScene
     /// </summary>
     public string Playing(GameObject target) => string.Join(",",
         m_animations.Where(t => Equals(t.target, target) && t.IsPlaying()).Select(t => t.id).DefaultIfEmpty("-"));
+
+    private GameObject Touched(Hero enemy, string part) => part switch
+    {
+        "Head" => enemy.MyHead.gameObject,
+        "Body" => enemy.MyBody.gameObject,
+        "Fist" => enemy.MyFist.gameObject,
+        "Ground" => MyGround,
+        _ => null,
+    };
 
     private static Collision Touch(GameObject other) =>
         new Collision { gameObject = other, contacts = new[] { new ContactPoint { point = other.transform.position } } };

@@ -58,8 +58,10 @@ namespace UnityEngine
         /// </summary>
         public void SendMessage(string methodName, object value = null)
         {
+            if (!activeInHierarchy)
+                return;
             foreach (Component c in m_components.ToArray())
-                if (c is Behaviour b && b.enabled && !b.m_destroyed && activeInHierarchy)
+                if (c is Behaviour b && b.enabled && !b.m_destroyed)
                     b.Call(methodName, value);
         }
     }

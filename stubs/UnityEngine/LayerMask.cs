@@ -1,6 +1,8 @@
 // Unity engine stand-in (not the engine): the project's physics layers by name.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -9,14 +11,15 @@ namespace UnityEngine
     /// </summary>
     public struct LayerMask
     {
+        private static List<string> s_layers;
+
         public static int NameToLayer(string layerName)
         {
-            string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset"));
-            int first = Array.FindIndex(lines, l => l.Trim() == "layers:") + 1;
-            for (int i = first; i < lines.Length && lines[i].TrimStart().StartsWith("-"); i++)
-                if (lines[i].Trim().Substring(1).Trim() == layerName)
-                    return i - first;
-            return -1;
+            if (s_layers == null)
+                s_layers = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset"))
+                    .SkipWhile(l => l.Trim() != "layers:").Skip(1).TakeWhile(l => l.TrimStart().StartsWith("-"))
+                    .Select(l => l.Trim().Substring(1).Trim()).ToList();
+            return s_layers.IndexOf(layerName);
         }
     }
 }
