@@ -121,13 +121,13 @@ public class MatchScene
                 m_sfxDeaths = new[] { new AudioClip(character + "-death", 1) },
                 m_sfxWins = new[] { new AudioClip(character + "-win", 1) },
             });
-            hero.ColorSkins.Add(new ColorSkin
-            {
-                m_name = character,
-                m_redGameObjects = new[] { Child(go, character + "-red") },
-                m_blueGameObjects = new[] { Child(go, character + "-blue") },
-            });
         }
+        hero.ColorSkins.Add(new ColorSkin
+        {
+            m_name = "Boxer",
+            m_redGameObjects = new[] { Child(go, "Boxer-red") },
+            m_blueGameObjects = new[] { Child(go, "Boxer-blue") },
+        });
         return hero;
     }
 

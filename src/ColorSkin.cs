@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A character's coloured pieces: red ones for Player2, blue ones for Player1.
+/// A design's coloured pieces: red ones for Player2, blue ones for Player1.
 /// </summary>
 [System.Serializable]
 public class ColorSkin

@@ -299,7 +299,7 @@ public class Hero : MonoBehaviour
 
         foreach ( ColorSkin skin in ColorSkins )
         {
-            if ( skin.m_name == characterName )
+            if ( skin.m_name == designName )
             {
                 CurrentColorSkin = skin;
             }
