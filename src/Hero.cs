@@ -409,13 +409,13 @@ public class Hero : MonoBehaviour
         }
     }
 
-    private AudioClip GetRandomClip ( AudioClip[] m_clips )
+    private AudioClip GetRandomClip ( AudioClip[] clips )
     {
         // Returns null for an empty array, which PlayVoice then ignores.
-        int index = Random.Range(0, m_clips.Length);
-        if (index < 0 || index >= m_clips.Length)
+        int index = Random.Range(0, clips.Length);
+        if (index < 0 || index >= clips.Length)
             return null;
-        return m_clips[index];
+        return clips[index];
     }
 
     public void PlayVoiceTaunt()
