@@ -52,7 +52,7 @@ public class Hero : MonoBehaviour
         get
         {
             // Example: 40 of 100 health gives 0.4; can go negative before OnHit clamps health.
-            return (float)m_currentHealth / (float)m_maxHealth;
+            return (float)m_currentHealth / m_maxHealth;
         }
     }
 

@@ -77,8 +77,7 @@ public class HeroFist : MonoBehaviour
 
         if (index >= 0)
         {
-            HitPriorityIndex hitEnum = (HitPriorityIndex)index;
-            switch (hitEnum)
+            switch ((HitPriorityIndex)index)
             {
                 case HitPriorityIndex.Head:
                 case HitPriorityIndex.Body:
@@ -95,9 +94,9 @@ public class HeroFist : MonoBehaviour
                     // Fist-on-fist is a block: the enemy is pushed back hard, this boxer less,
                     // with no damage.
                     MyParentHero.MyEnemy.MyBody.MyRigidbody.velocity = Vector3.zero;
-                    MyParentHero.MyEnemy.MyBody.MyRigidbody.AddForce(base.gameObject.transform.right * 1200, ForceMode.Force);
+                    MyParentHero.MyEnemy.MyBody.MyRigidbody.AddForce(gameObject.transform.right * 1200, ForceMode.Force);
                     MyParentHero.MyBody.MyRigidbody.velocity = Vector3.zero;
-                    MyParentHero.MyBody.MyRigidbody.AddForce(base.gameObject.transform.right * -600, ForceMode.Force);
+                    MyParentHero.MyBody.MyRigidbody.AddForce(gameObject.transform.right * -600, ForceMode.Force);
                     MyParentHero.MyEnemy.OnHit(0, "sfx-blocked");
                     break;
                 case HitPriorityIndex.Environment:
@@ -184,10 +183,10 @@ public class HeroFist : MonoBehaviour
     private void OnFistDoDamage(int damage, float myKnockback, float theirKnockback, Vector3 contactPoint, string sfx)
     {
         MyParentHero.MyEnemy.MyBody.MyRigidbody.velocity = Vector3.zero;
-        MyParentHero.MyEnemy.MyBody.MyRigidbody.AddForce(base.gameObject.transform.right * theirKnockback, ForceMode.Force);
+        MyParentHero.MyEnemy.MyBody.MyRigidbody.AddForce(gameObject.transform.right * theirKnockback, ForceMode.Force);
 
         MyParentHero.MyBody.MyRigidbody.velocity = Vector3.zero;
-        MyParentHero.MyBody.MyRigidbody.AddForce(base.gameObject.transform.right * (-myKnockback), ForceMode.Force);
+        MyParentHero.MyBody.MyRigidbody.AddForce(gameObject.transform.right * (-myKnockback), ForceMode.Force);
 
         // The hit effect is placed at the first contact point of the winning collision.
         MyParentHero.m_hitFx.transform.position = contactPoint;

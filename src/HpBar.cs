@@ -84,13 +84,13 @@ public class HpBar : MonoBehaviour
         {
             m_hpWarning.SetActive(true);
             DOTween.Rewind(m_hpWarning, true);
-            DOTween.Play(m_hpWarning.gameObject, "warning-1");
+            DOTween.Play(m_hpWarning, "warning-1");
         }
         else
         {
             m_hpWarning.SetActive(true);
             DOTween.Rewind(m_hpWarning, true);
-            DOTween.Play(m_hpWarning.gameObject, "warning-2");
+            DOTween.Play(m_hpWarning, "warning-2");
         }
     }
 }
